@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using OgreBindingInterfaces;
+using DorvetecTypes;
+
+namespace OgreBindingCLI
+{
+    internal class OgreMeshReader :
+        IOgreMeshReader
+    {
+        public unsafe AxisAlignedBox BoundingBox {
+            get {
+                AxisAlignedBox bbox = OgreUtilities.ConvertRVAlignedBox(OgreNative.OgreMesh.Box(_pMesh));
+                GC.KeepAlive(this);
+
+                return bbox;
+            }
+        }
+
+        /// <summary>
+        /// Gets the collection of submesh interfaces.
+        /// </summary>
+        /// <returns></returns>
+        public unsafe IEnumerable<IOgreSubMesh> GetSubMeshes() {
+            var SubMeshInterfaces = new List<IOgreSubMesh>();
+
+            // The submesh count is read from native code on every pass. Each wrapper gets this
+            // reader, the mesh pointer and its zero-based index.
+            for (int i = 0; (ulong)i < OgreNative.OgreMesh.SubMeshCount(_pMesh); ++i)
+            {
+                SubMeshInterfaces.Add((IOgreSubMesh)new OgreSubMesh(this, _pMesh, i));
+            }
+            GC.KeepAlive(this);
+
+            return SubMeshInterfaces;
+        }
+
+        /// <summary>
+        /// Depth-first preorder walk that gives bones consecutive indices, keyed by the file's bone
+        /// handle. Starting at 0, a root with children A and B maps root→0, A→1, B→2. A repeated
+        /// handle overwrites its earlier entry.
+        /// </summary>
+        internal unsafe void HarvestBoneIndexMap(int* currentIndex, Ogre.Bone* pBone)
+        {
+            var myBoneIndex = *currentIndex;
+            var nMeshBoneIndex = OgreNative.OgreBone.Handle(pBone);
+            _fileToMyBoneIndexMap[nMeshBoneIndex] = myBoneIndex;
+            *currentIndex += 1;
+
+            for (UInt16 childIndex = 0; childIndex < OgreNative.OgreBone.ChildCount(pBone); ++childIndex)
+            {
+                var pChild = (Ogre.Bone*)OgreNative.OgreBone.GetChild(pBone, childIndex);
+                HarvestBoneIndexMap(currentIndex, pChild);
+            }
+        }
+
+        /// <summary>
+        /// Builds a parent list in the same preorder: entry i holds the parent index of bone i. A
+        /// negative root parent wraps in the UInt16 cast, so -1 is stored as 65535.
+        /// </summary>
+        public unsafe void HarvestBoneHierarchy(int parentIndex, Ogre.Bone* pBone, List<UInt16> list)
+        {
+            var myBoneIndex = (int)list.Count;
+            list.Add((UInt16)parentIndex);
+
+            for (UInt16 childIndex = 0; childIndex < OgreNative.OgreBone.ChildCount(pBone); ++childIndex) {
+                var pChild = (Ogre.Bone*)OgreNative.OgreBone.GetChild(pBone, childIndex);
+                HarvestBoneHierarchy(myBoneIndex, pChild, list);
+            }
+        }
+
+        /// <summary>
+        /// Names follow the same preorder as HarvestBoneHierarchy, so both lists line up by index.
+        /// </summary>
+        public unsafe void HarvestBoneNames(Ogre.Bone* pBone, List<string> list)
+        {
+            list.Add(OgreUtilities.ConvertString(OgreNative.OgreBone.Name(pBone)));
+            for (UInt16 childIndex = 0; childIndex < OgreNative.OgreBone.ChildCount(pBone); ++childIndex)
+            {
+                var pChild = (Ogre.Bone*)OgreNative.OgreBone.GetChild(pBone, childIndex);
+                HarvestBoneNames(pChild, list);
+            }
+        }
+
+        #region IDisposable
+
+        /// <summary>
+        /// The native mesh is deleted only when disposing is true.
+        /// </summary>
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                OgreNative.OgreMeshReader.MeshDelete(this);
+            }
+        } // end of Dispose(bool disposing)
+
+        public void Dispose() {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+            GC.KeepAlive(this);
+        }
+
+        #endregion
+
+        private unsafe Ogre.Mesh* _pMesh;
+        private string _meshName;
+        private string _resourceLocation;
+        private IDictionary<int, int> _fileToMyBoneIndexMap;
+        private bool _bDisposed;
+        private static int NextObjectID;
+    }
+}
