@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using OgreBindingInterfaces;
 using DorvetecTypes;
 
@@ -8,6 +9,26 @@ namespace OgreBindingCLI
     internal class OgreMeshReader :
         IOgreMeshReader
     {
+        /// <summary>
+        /// Imports the mesh file under a unique name. Its folder becomes a resource location, so
+        /// the skeleton that the mesh names is found beside it.
+        /// </summary>
+        public unsafe OgreMeshReader(string fileName)
+        {
+            _fileToMyBoneIndexMap = new Dictionary<int, int>();
+            _resourceLocation = Path.GetDirectoryName(Path.GetFullPath(fileName));
+            OgreNative.OgreResourceGroupManager.AddResourceLocation(_resourceLocation);
+            _meshName = string.Format("OgreMeshReader{0}", NextObjectID++);
+            _pMesh = OgreNative.OgreMeshManager.Import(fileName, _meshName);
+
+            Ogre.Bone* pRootBone = OgreNative.OgreMesh.RootBone(_pMesh);
+            if (pRootBone != null)
+            {
+                int currentIndex = 0;
+                HarvestBoneIndexMap(&currentIndex, pRootBone);
+            }
+        }
+
         public unsafe AxisAlignedBox BoundingBox {
             get {
                 AxisAlignedBox bbox = OgreUtilities.ConvertRVAlignedBox(OgreNative.OgreMesh.Box(_pMesh));
@@ -33,6 +54,36 @@ namespace OgreBindingCLI
             GC.KeepAlive(this);
 
             return SubMeshInterfaces;
+        }
+
+        /// <summary>
+        /// Gets the parent index of each bone, in preorder; empty when the mesh has no skeleton.
+        /// </summary>
+        public unsafe IEnumerable<UInt16> GetBoneHierarchy() {
+            var hierarchy = new List<UInt16>();
+            Ogre.Bone* pRootBone = OgreNative.OgreMesh.RootBone(_pMesh);
+            if (pRootBone != null)
+            {
+                HarvestBoneHierarchy(-1, pRootBone, hierarchy);
+            }
+            GC.KeepAlive(this);
+
+            return hierarchy;
+        }
+
+        /// <summary>
+        /// Gets the bone names, in preorder; empty when the mesh has no skeleton.
+        /// </summary>
+        public unsafe IEnumerable<string> GetBoneNames() {
+            var names = new List<string>();
+            Ogre.Bone* pRootBone = OgreNative.OgreMesh.RootBone(_pMesh);
+            if (pRootBone != null)
+            {
+                HarvestBoneNames(pRootBone, names);
+            }
+            GC.KeepAlive(this);
+
+            return names;
         }
 
         /// <summary>
@@ -102,6 +153,9 @@ namespace OgreBindingCLI
         }
 
         #endregion
+
+        internal string GetMeshName() => _meshName;
+        internal string GetResourceLocation() => _resourceLocation;
 
         private unsafe Ogre.Mesh* _pMesh;
         private string _meshName;
