@@ -271,7 +271,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsKeyEqual(std.KeyCompare* self, int* _Keyval1, int* _Keyval2)
     {
-        return *_Keyval1 != *_Keyval2;
+        return *_Keyval1 == *_Keyval2;
     }
 
     internal static std.NodePointer** ForwardNodePointerRef(std.NodePointer** _Arg)

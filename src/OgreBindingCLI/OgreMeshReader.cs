@@ -136,13 +136,14 @@ namespace OgreBindingCLI
         #region IDisposable
 
         /// <summary>
-        /// The native mesh is deleted only when disposing is true.
+        /// The native mesh is deleted only when disposing is true, and only once.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
-            if (disposing)
+            if (disposing && !_bDisposed)
             {
                 OgreNative.OgreMeshReader.MeshDelete(this);
+                _bDisposed = true;
             }
         } // end of Dispose(bool disposing)
 

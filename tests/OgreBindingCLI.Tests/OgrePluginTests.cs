@@ -47,17 +47,30 @@ namespace OgreBindingCLI.Tests
         }
 
         [Fact]
-        public void MeshReaderGivesBoundsAndSubMeshesAndReadsAgainAfterDispose()
+        public void MeshReaderGivesBoundsAndSubMeshesAndReadsAgainAfterDisposingTwice()
         {
             var plugin = new OgrePlugin();
             string mesh = Path.Combine(Sample, "figure.mesh");
-            for (int pass = 0; pass < 2; ++pass)
+            using (var open = plugin.CreateMeshReader(mesh))
             {
-                using (var reader = plugin.CreateMeshReader(mesh))
+                for (int pass = 0; pass < 2; ++pass)
                 {
-                    Assert.Equal(new Vector3(-1, 0, -0.5f), reader.BoundingBox.Minimum);
-                    Assert.Equal(new Vector3(1, 3, 0.5f), reader.BoundingBox.Maximum);
-                    Assert.Equal(2, reader.GetSubMeshes().Count());
+                    using (var reader = plugin.CreateMeshReader(mesh))
+                    {
+                        Assert.Equal(new Vector3(-1, 0, -0.5f), reader.BoundingBox.Minimum);
+                        Assert.Equal(new Vector3(1, 3, 0.5f), reader.BoundingBox.Maximum);
+                        Assert.Equal(2, reader.GetSubMeshes().Count());
+                        reader.Dispose();
+                    }
+                }
+
+                // A second Dispose leaves the sample folder to the open reader, so a copy elsewhere
+                // still finds its skeleton there.
+                string copy = Path.Combine(TempFolder(), "figure.mesh");
+                File.Copy(mesh, copy);
+                using (var reader = plugin.CreateMeshReader(copy))
+                {
+                    Assert.Equal(5, reader.GetBoneNames().Count());
                 }
             }
         }
