@@ -31,7 +31,7 @@ namespace OgreBindingCLI
 
         public unsafe AxisAlignedBox BoundingBox {
             get {
-                AxisAlignedBox bbox = OgreUtilities.ConvertRVAlignedBox(OgreNative.OgreMesh.Box(_pMesh));
+                AxisAlignedBox bbox = OgreUtilities.ConvertAxisAlignedBox(OgreNative.OgreMesh.Box(_pMesh));
                 GC.KeepAlive(this);
 
                 return bbox;

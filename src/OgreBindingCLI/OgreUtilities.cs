@@ -14,7 +14,7 @@ namespace OgreBindingCLI
             return Marshal.PtrToStringUTF8((IntPtr)pString);
         }
 
-        internal static AxisAlignedBox ConvertRVAlignedBox(Ogre.AxisAlignedBox box)
+        internal static AxisAlignedBox ConvertAxisAlignedBox(Ogre.AxisAlignedBox box)
         {
             return new AxisAlignedBox(box.Minimum, box.Maximum);
         }
