@@ -12,11 +12,10 @@ namespace OgreBindingCLI
         {
             get
             {
-                Ogre.MaterialManager* pManager = null;
                 ulong nSize = 0;
                 // With no material manager singleton, the size stays 0 and reads "0 bytes" rather
                 // than failing.
-                pManager = OgreNative.OgreMaterialManager.Singleton;
+                Ogre.MaterialManager* pManager = OgreNative.OgreMaterialManager.Singleton;
                 if (pManager != null)
                 {
                     nSize = OgreNative.OgreResourceManager.GetMemoryUsage((Ogre.ResourceManager*)pManager);

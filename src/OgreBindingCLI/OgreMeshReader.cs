@@ -43,17 +43,17 @@ namespace OgreBindingCLI
         /// </summary>
         /// <returns></returns>
         public unsafe IEnumerable<IOgreSubMesh> GetSubMeshes() {
-            var SubMeshInterfaces = new List<IOgreSubMesh>();
+            var subMeshInterfaces = new List<IOgreSubMesh>();
 
             // The submesh count is read from native code on every pass. Each wrapper gets this
             // reader, the mesh pointer and its zero-based index.
             for (int i = 0; (ulong)i < OgreNative.OgreMesh.SubMeshCount(_pMesh); ++i)
             {
-                SubMeshInterfaces.Add((IOgreSubMesh)new OgreSubMesh(this, _pMesh, i));
+                subMeshInterfaces.Add(new OgreSubMesh(this, _pMesh, i));
             }
             GC.KeepAlive(this);
 
-            return SubMeshInterfaces;
+            return subMeshInterfaces;
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace OgreBindingCLI
         /// </summary>
         public unsafe void HarvestBoneHierarchy(int parentIndex, Ogre.Bone* pBone, List<UInt16> list)
         {
-            var myBoneIndex = (int)list.Count;
+            var myBoneIndex = list.Count;
             list.Add((UInt16)parentIndex);
 
             for (UInt16 childIndex = 0; childIndex < OgreNative.OgreBone.ChildCount(pBone); ++childIndex) {

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 namespace OgreBindingCLI
 {
     /// <summary>
-    /// Wapper for Ogre::OverlayElement
+    /// Wrapper for Ogre::OverlayElement
     /// </summary>
     internal class OgreOverlayElement :
         IOgreOverlayElement
@@ -90,9 +90,9 @@ namespace OgreBindingCLI
         public unsafe bool IsEnabled
         {
             get {
-                Boolean IsEnabled = OgreNative.OgreOverlayElement.IsEnabled(_pOverlayElement);
+                Boolean isEnabled = OgreNative.OgreOverlayElement.IsEnabled(_pOverlayElement);
                 GC.KeepAlive(this);
-                return IsEnabled;
+                return isEnabled;
             }
         }
 

@@ -39,20 +39,20 @@ namespace OgreBindingCLI
         public void RemoveTexture(object handle)
         {
             // Null and handles of any other type are ignored without error.
-            TextureHandle handle1 = handle as OgreTextureManager.TextureHandle;
-            if (handle1 != null)
+            TextureHandle textureHandle = handle as TextureHandle;
+            if (textureHandle != null)
             {
-                handle1.RemoveTexture();
+                textureHandle.RemoveTexture();
             }
         }
 
         public void UpdateDynamicTexture(object handle)
         {
             // Same rule as RemoveTexture: a null or foreign handle does nothing.
-            TextureHandle handle1 = handle as OgreTextureManager.TextureHandle;
-            if (handle1 != null)
+            TextureHandle textureHandle = handle as TextureHandle;
+            if (textureHandle != null)
             {
-                handle1.UpdateTexture();
+                textureHandle.UpdateTexture();
             }
         }
 
