@@ -130,7 +130,7 @@ internal unsafe partial class Module1
 
     internal static ulong GetKeyHash(std.KeyCompare* self, int* _Keyval)
     {
-        return icr(_Keyval);
+        return HashKey(_Keyval);
     }
 
     internal static std.KeyIterator* InitKeyIterator(std.KeyIterator* self, int* key)
@@ -438,7 +438,7 @@ internal unsafe partial class Module1
         // The count check must run before the multiply. A wrapped product would request a block
         // far smaller than the caller will write into.
         if (_Count > 576460752303423487ul)
-            fzx();
+            ThrowBadArrayNewLength();
         var size = _Count * 32;
         void* block;
         // A count of zero gives a null block and allocates nothing. Callers must not dereference
@@ -446,7 +446,7 @@ internal unsafe partial class Module1
         if (size == 0)
             block = null;
         else if (size >= 0x1000)
-            block = fzy(size);
+            block = AllocateLargeBlock(size);
         else
             block = @new(size);
         return (std.NodeStorage*)block;
@@ -522,7 +522,7 @@ internal unsafe partial class Module1
     internal static std.NodePointer* AllocateAllocatorNodes(std.AllocatorTraits* self, ulong _Count)
     {
         if (_Count > 768614336404564650ul)
-            fzx();
+            ThrowBadArrayNewLength();
         // This product must stay in step with the 24 passed to delete in FreeAllocatorNode and
         // FreeAllocatorNodeCopy.
         var size = _Count * 24;
@@ -530,7 +530,7 @@ internal unsafe partial class Module1
         if (size == 0)
             block = null;
         else if (size >= 0x1000)
-            block = fzy(size);
+            block = AllocateLargeBlock(size);
         else
             block = @new(size);
         return (std.NodePointer*)block;
@@ -589,7 +589,7 @@ internal unsafe partial class Module1
     internal static ulong GetAllocationByteSize(ulong _Count)
     {
         if (_Count > 768614336404564650ul)
-            fzx();
+            ThrowBadArrayNewLength();
         return _Count * 24;
     }
 
@@ -620,13 +620,13 @@ internal unsafe partial class Module1
     internal static std.ElementPointer* AllocateBufferElements(std.BufferAllocator* self, ulong _Count)
     {
         if (_Count > 0x1FFFFFFFFFFFFFFF)
-            fzx();
+            ThrowBadArrayNewLength();
         var size = _Count * 8;
         void* block;
         if (size == 0)
             block = null;
         else if (size >= 0x1000)
-            block = fzy(size);
+            block = AllocateLargeBlock(size);
         else
             block = @new(size);
         return (std.ElementPointer*)block;
@@ -716,12 +716,12 @@ internal unsafe partial class Module1
 
     internal static ulong GetKeyHashValue(int* _Keyval)
     {
-        return icr(_Keyval);
+        return HashKey(_Keyval);
     }
 
     internal static ulong GetKeyHashSnapshot(int* _Keyval)
     {
-        return icr(_Keyval);
+        return HashKey(_Keyval);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -843,7 +843,7 @@ internal unsafe partial class Module1
     /// must hold a handle that has not been freed.
     /// </summary>
     [SecuritySafeCritical]
-    internal static Action<Bitmap> GetBitmapActionFromHandle(agp* self)
+    internal static Action<Bitmap> GetBitmapActionFromHandle(BitmapActionHandle* self)
     {
         var intPtr = new IntPtr(*(long*)self);
         return (Action<Bitmap>)GCHandle.FromIntPtr(intPtr).Target;
@@ -851,7 +851,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeBitmapActionHandle(agp* self)
+    internal static void FreeBitmapActionHandle(BitmapActionHandle* self)
     {
         // Frees the handle and then zeroes the slot, so a stale value cannot be turned back into a
         // handle. Calling this twice would pass 0 to FromIntPtr, which throws.
@@ -860,7 +860,7 @@ internal unsafe partial class Module1
         *(long*)self = 0;
     }
 
-    internal static agp* AllocateBitmapActionHandle(agp* self, Action<Bitmap> t)
+    internal static BitmapActionHandle* AllocateBitmapActionHandle(BitmapActionHandle* self, Action<Bitmap> t)
     {
         // GCHandle.Alloc keeps the delegate alive while native code holds only this integer. Each
         // Alloc must be paired with exactly one FreeBitmapActionHandle, or the delegate is never
@@ -875,7 +875,7 @@ internal unsafe partial class Module1
     /// seen by every holder of the handle.
     /// </summary>
     [SecuritySafeCritical]
-    internal static global::SimioTypes.ITextureSource[] GetTextureSourcesFromHandle(agq* self)
+    internal static global::SimioTypes.ITextureSource[] GetTextureSourcesFromHandle(TextureSourcesHandle* self)
     {
         var intPtr = new IntPtr(*(long*)self);
         return (global::SimioTypes.ITextureSource[])GCHandle.FromIntPtr(intPtr).Target;
@@ -886,7 +886,7 @@ internal unsafe partial class Module1
     /// GetTextureSourcesFromHandle does.
     /// </summary>
     [SecuritySafeCritical]
-    internal static global::SimioTypes.ITextureSource[] GetTextureSourcesCopy(agq* self)
+    internal static global::SimioTypes.ITextureSource[] GetTextureSourcesCopy(TextureSourcesHandle* self)
     {
         var intPtr = new IntPtr(*(long*)self);
         return (global::SimioTypes.ITextureSource[])GCHandle.FromIntPtr(intPtr).Target;
@@ -894,7 +894,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeTextureSourcesHandle(agq* self)
+    internal static void FreeTextureSourcesHandle(TextureSourcesHandle* self)
     {
         // Frees the handle and clears the slot. The slot must not be read again until it is
         // re-allocated.
@@ -903,7 +903,7 @@ internal unsafe partial class Module1
         *(long*)self = 0;
     }
 
-    internal static agq* AllocateTextureSourcesHandle(agq* self, global::SimioTypes.ITextureSource[] t)
+    internal static TextureSourcesHandle* AllocateTextureSourcesHandle(TextureSourcesHandle* self, global::SimioTypes.ITextureSource[] t)
     {
         // Keeps the array reachable from native memory. It stays alive until
         // FreeTextureSourcesHandle runs.
@@ -914,7 +914,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeTextureSourceHandle(agr* self)
+    internal static void FreeTextureSourceHandle(TextureSourceHandle* self)
     {
         // Frees the handle and zeroes the slot, just as the other handle types do.
         var intPtr = new IntPtr(*(long*)self);
@@ -922,7 +922,7 @@ internal unsafe partial class Module1
         *(long*)self = 0;
     }
 
-    internal static agr* AllocateTextureSourceHandle(agr* self, global::SimioTypes.ITextureSource t)
+    internal static TextureSourceHandle* AllocateTextureSourceHandle(TextureSourceHandle* self, global::SimioTypes.ITextureSource t)
     {
         // Must be balanced by FreeTextureSourceHandle, or the source object stays rooted for good.
         var handle = (nint)GCHandle.Alloc(t);
